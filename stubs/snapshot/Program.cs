@@ -1,0 +1,43 @@
+// Stand-in for the host program's snapshot tool (snapshot.exe), which can't be had here. It reads
+// the host's values through DTXRegistry, packs the database folder into one snapshot file in the
+// Exports folder, and writes to the host's log the lines that QuickSnapshot looks for.
+using System;
+using System.IO;
+using System.IO.Compression;
+using DTXRegistry_NameSpace;
+
+namespace SnapshotStandIn
+{
+    static class Program
+    {
+        static int Main()
+        {
+            string exportsPath = Path.Combine(DTXRegistry.GetLMDocPath(), "Exports");
+            // The same path that Form1.CheckDtxLog reads.
+            string logPath = Path.Combine(DTXRegistry.GetLMDocPath(), @"Exports\dsf.log");
+            Directory.CreateDirectory(exportsPath);
+            WriteLog(logPath, "Snapshot started");
+            if (!Directory.Exists(DTXRegistry.GetLMDBPath()))
+            {
+                WriteLog(logPath, "Error: the database folder " + DTXRegistry.GetLMDBPath() + " was not found.");
+                return 1;
+            }
+            ZipFile.CreateFromDirectory(DTXRegistry.GetLMDBPath(), Path.Combine(exportsPath, "Snapshot_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + ".zip"));
+            int version = 0;
+            // Major versions above 14 report the server-based success line, as Form1 expects.
+            if (Int32.TryParse(DTXRegistry.GetLMInstalledVersion().Split('.')[0], out version) && version > 14)
+            {
+                WriteLog(logPath, "Server: Successfully created a snapshot file.");
+            }
+            else
+            {
+                WriteLog(logPath, "Completed Snapshot Create/Restore process");
+            }
+            return 0;
+        }
+        private static void WriteLog(string logPath, string message)
+        {
+            File.AppendAllText(logPath, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
+        }
+    }
+}
