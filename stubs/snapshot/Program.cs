@@ -12,17 +12,19 @@ namespace SnapshotStandIn
     {
         static int Main()
         {
-            string exportsPath = Path.Combine(DTXRegistry.GetLMDocPath(), "Exports");
+            string docPath = DTXRegistry.GetLMDocPath();
+            string dbPath = DTXRegistry.GetLMDBPath();
+            string exportsPath = Path.Combine(docPath, "Exports");
             // The same path that Form1.CheckDtxLog reads.
-            string logPath = Path.Combine(DTXRegistry.GetLMDocPath(), @"Exports\dsf.log");
+            string logPath = Path.Combine(docPath, @"Exports\dsf.log");
             Directory.CreateDirectory(exportsPath);
             WriteLog(logPath, "Snapshot started");
-            if (!Directory.Exists(DTXRegistry.GetLMDBPath()))
+            if (!Directory.Exists(dbPath))
             {
-                WriteLog(logPath, "Error: the database folder " + DTXRegistry.GetLMDBPath() + " was not found.");
+                WriteLog(logPath, "Error: the database folder " + dbPath + " was not found.");
                 return 1;
             }
-            ZipFile.CreateFromDirectory(DTXRegistry.GetLMDBPath(), Path.Combine(exportsPath, "Snapshot_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + ".zip"));
+            ZipFile.CreateFromDirectory(dbPath, Path.Combine(exportsPath, "Snapshot_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + ".zip"));
             int version = 0;
             // Major versions above 14 report the server-based success line, as Form1 expects.
             if (Int32.TryParse(DTXRegistry.GetLMInstalledVersion().Split('.')[0], out version) && version > 14)

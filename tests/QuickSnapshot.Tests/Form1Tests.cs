@@ -56,11 +56,11 @@ namespace QuickSnapshot.Tests
         }
 
         [Theory]
-        [InlineData("16.2", true, "Success")]
-        [InlineData("16.2", false, "Error")]
-        public void SnapshotButtonRunsSnapshotExeAndReportsWhatItsLogSays(string version, bool databaseFound, string caption)
+        [InlineData(true, "Success")]
+        [InlineData(false, "Error")]
+        public void SnapshotButtonRunsSnapshotExeAndReportsWhatItsLogSays(bool databaseFound, string caption)
         {
-            using (new HostInstall(version))
+            using (new HostInstall("16.2"))
             {
                 if (!databaseFound)
                 {
