@@ -13,9 +13,9 @@ namespace DTXRegistry_NameSpace
         //  HKEY_LOCAL_MACHINE questions
         public static bool Get64OSArchitecture()
         {
-            // This variable is set only for a 32-bit process running on 64-bit Windows. A 64-bit
-            // process on 64-bit Windows gets false here and reads the non-Wow6432Node keys.
-            if (!String.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432")))
+            // True on 64-bit Windows whatever this process's bitness, so lookups read the
+            // Wow6432Node keys where the 32-bit product keeps them.
+            if (Environment.Is64BitOperatingSystem)
             {
                 return true; //64-bit
             }
@@ -468,7 +468,6 @@ namespace DTXRegistry_NameSpace
         }
         public static bool VerifyComputer(String myComputerName)
         {
-            // The Ping is never disposed.
             Ping myPing = new Ping();
             try
             {
@@ -483,6 +482,10 @@ namespace DTXRegistry_NameSpace
             {
                 //computer Name is not active or does not respond to pings
                 return false;
+            }
+            finally
+            {
+                myPing.Dispose();
             }
             return false; //fall through condition
         }

@@ -42,8 +42,8 @@ namespace QuickSnapshot
             // of the snapshot.
             p.StartInfo.Arguments = "/mode:silent /reason:QuickSnapshot,QSU /excludeimages";
             p.StartInfo.UseShellExecute = false;
-            // Output is redirected but never read, so a tool that writes a lot to stdout could
-            // fill the pipe buffer and block before WaitForExit returns.
+            // Output is redirected and read to its end before WaitForExit, so a tool that writes a
+            // lot to stdout cannot fill the pipe buffer and block.
             p.StartInfo.RedirectStandardOutput = true;
             p.Start();
             
@@ -54,7 +54,9 @@ namespace QuickSnapshot
                 this.TopMost = false;             
             // This blocks the UI thread until the tool exits, so the status text set above may not
             // repaint while waiting.
+            p.StandardOutput.ReadToEnd();
             p.WaitForExit();
+            p.Dispose();
                 // Writing the version again replaces the "please wait" status text once the tool
                 // has exited.
                 WriteToolVersion();                     

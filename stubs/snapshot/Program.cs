@@ -1,6 +1,7 @@
 // Stand-in for the host program's snapshot tool (snapshot.exe), which can't be had here. It reads
 // the host's values through DTXRegistry, packs the database folder into one snapshot file in the
-// Exports folder, and writes to the host's log the lines that QuickSnapshot looks for.
+// Exports folder, printing each file's name, and writes to the host's log the lines that
+// QuickSnapshot looks for.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -23,6 +24,10 @@ namespace SnapshotStandIn
             {
                 WriteLog(logPath, "Error: the database folder " + dbPath + " was not found.");
                 return 1;
+            }
+            foreach (string file in Directory.GetFiles(dbPath, "*", SearchOption.AllDirectories))
+            {
+                Console.WriteLine("Adding " + file);
             }
             ZipFile.CreateFromDirectory(dbPath, Path.Combine(exportsPath, "Snapshot_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + ".zip"));
             int version = 0;

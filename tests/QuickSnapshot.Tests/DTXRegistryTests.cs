@@ -8,12 +8,11 @@ namespace QuickSnapshot.Tests
 {
     public class DTXRegistryTests : IDisposable
     {
-        private const string WowKey = @"HKEY_LOCAL_MACHINE\Software\Wow6432Node\Dentrix Dental Systems, Inc.\Dentrix\General";
+        private const string PlainKey = @"HKEY_LOCAL_MACHINE\Software\Dentrix Dental Systems, Inc.\Dentrix\General";
         private const string UserKey = @"HKEY_CURRENT_USER\Software\Dentrix Dental Systems, Inc.\Dentrix\General";
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("PROCESSOR_ARCHITEW6432", null);
             HostInstall.ClearRegistry();
         }
 
@@ -34,14 +33,12 @@ namespace QuickSnapshot.Tests
         [InlineData("GetLMHdwrFilePath", "HdwrFilePath", true)]
         [InlineData("GetLMDBPath", "Path", true)]
         [InlineData("GetLMServerMachineName", "ServerMachineName", true)]
-        public void MachineLookupsReadThePlainKeyOrTheWow6432NodeKey(string getter, string valueName, bool upperCased)
+        public void MachineLookupsReadTheWow6432NodeKeyOnA64BitSystem(string getter, string valueName, bool upperCased)
         {
+            // This process is 64-bit, and the 32-bit product's values are only under Wow6432Node.
+            Registry.SetValue(PlainKey, valueName, "Plain value");
             Assert.Equal("UNDETECTED", Lookup(getter));
-            Registry.SetValue(HostInstall.Key, valueName, "Plain value");
-            Assert.Equal(upperCased ? "PLAIN VALUE" : "Plain value", Lookup(getter));
-            Environment.SetEnvironmentVariable("PROCESSOR_ARCHITEW6432", "AMD64");
-            Assert.Equal("UNDETECTED", Lookup(getter));
-            Registry.SetValue(WowKey, valueName, "Wow value");
+            Registry.SetValue(HostInstall.Key, valueName, "Wow value");
             Assert.Equal(upperCased ? "WOW VALUE" : "Wow value", Lookup(getter));
         }
 

@@ -56,15 +56,21 @@ namespace QuickSnapshot.Tests
         }
 
         [Theory]
-        [InlineData(true, "Success")]
-        [InlineData(false, "Error")]
-        public void SnapshotButtonRunsSnapshotExeAndReportsWhatItsLogSays(bool databaseFound, string caption)
+        [InlineData(true, 0, "Success")]
+        [InlineData(false, 0, "Error")]
+        [InlineData(true, 3000, "Success")]
+        public void SnapshotButtonRunsSnapshotExeAndReportsWhatItsLogSays(bool databaseFound, int moreFiles, string caption)
         {
             using (new HostInstall("16.2"))
             {
                 if (!databaseFound)
                 {
                     Directory.Delete("HOST/DATA", true);
+                }
+                // snapshot.exe prints a line for each file, more than the output pipe holds.
+                for (int i = 0; i < moreFiles; i++)
+                {
+                    File.WriteAllText("HOST/DATA/RECORD" + i + ".DAT", "");
                 }
                 ProgramDriver driver = new ProgramDriver { OnShown = main => SnapshotButton(main).PerformClick() };
                 driver.Run();

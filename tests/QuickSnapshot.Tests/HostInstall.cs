@@ -12,7 +12,8 @@ namespace QuickSnapshot.Tests
     /// </summary>
     public class HostInstall : IDisposable
     {
-        public const string SubKey = @"Software\Dentrix Dental Systems, Inc.\Dentrix\General";
+        // DTXRegistry reads the Wow6432Node key on a 64-bit system, as this one is.
+        public const string SubKey = @"Software\Wow6432Node\Dentrix Dental Systems, Inc.\Dentrix\General";
         public const string Key = @"HKEY_LOCAL_MACHINE\" + SubKey;
         public const string Log = "HOST/DOC/Exports/dsf.log";
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
