@@ -473,7 +473,7 @@ namespace DTXRegistry_NameSpace
             {
                 // A failed reply status falls through to false; exceptions such as an unknown host
                 // or a null name are also caught and return false.
-                PingReply reply = myPing.Send(myComputerName.ToString());
+                PingReply reply = myPing.Send(myComputerName);
                 //computer Name is active
                 if (reply.Status == IPStatus.Success)
                     return true;

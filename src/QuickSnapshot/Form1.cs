@@ -25,7 +25,7 @@ namespace QuickSnapshot
             WriteToolVersion();
             // The "UNDETECTED" check only stops a failed lookup; the path is joined to
             // "snapshot.exe" by plain concatenation, so EXEPath must already end in a separator.
-            if(DTXRegistry.GetLMEXEPath().ToString() != "UNDETECTED" && File.Exists(DTXRegistry.GetLMEXEPath().ToString() + "snapshot.exe"))
+            if(DTXRegistry.GetLMEXEPath() != "UNDETECTED" && File.Exists(DTXRegistry.GetLMEXEPath() + "snapshot.exe"))
             {
                 //Dentrix Snapshot
                 btnDTXSnapshot.Enabled = true;
@@ -37,7 +37,7 @@ namespace QuickSnapshot
         private void btnDTXSnapshot_Click(object sender, EventArgs e)
         {
             Process p = new Process();
-            p.StartInfo.FileName = DTXRegistry.GetLMEXEPath().ToString() + "snapshot.exe";
+            p.StartInfo.FileName = DTXRegistry.GetLMEXEPath() + "snapshot.exe";
             // Silent mode keeps the snapshot tool from showing its own UI, and images are left out
             // of the snapshot.
             p.StartInfo.Arguments = "/mode:silent /reason:QuickSnapshot,QSU /excludeimages";
