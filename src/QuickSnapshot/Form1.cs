@@ -122,9 +122,8 @@ namespace QuickSnapshot
         var lines = File.ReadAllLines(path).Reverse().ToList();
         int count = 0;
         bool logFileTrimmed = false;
-        var nooflines = lines.Count<string>();
 
-        if (nooflines == 0)
+        if (lines.Count == 0)
             return false;
 
         foreach (var line in lines)
